@@ -89,8 +89,8 @@ public class enemy_run : MonoBehaviour
 
             if (hp <= 0)
             {
-                gameUIControl.Instance.def_set_jifen(zuanshi);
-                gameUIControl.Instance.def_set_zuanshi(jifen);
+                gameUIControl.Instance.def_set_jifen(jifen);
+                gameUIControl.Instance.def_set_zuanshi(zuanshi);
 
                 def_destroy();
             }
