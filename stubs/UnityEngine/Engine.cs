@@ -57,8 +57,7 @@ namespace UnityEngine
             var due = timers.Where(t => t.due <= clock).ToList();
             timers.RemoveAll(t => t.due <= clock);
             foreach (var t in due)
-                if (!(t.owner is { destroyed: true }))
-                    Guard(t.act);
+                Guard(t.act);
 
             foreach (Object o in destroying.ToArray())
                 Kill(o);
