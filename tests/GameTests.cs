@@ -130,6 +130,13 @@ public class GameTests
         Play("wait 0.2");
         Assert.Single(Enemies());
         Assert.Equal("2", Shown("guanka_text"));
+
+        // An enemy that falls before the next one comes doesn't start the wave over.
+        Object.FindObjectsOfType<buildEnemyControl>()[0].time = 3;
+        Play("click def_btn_01", "click def_buildPlayer");
+        Until(() => Enemies().Length == 0);
+        Until(() => Enemies().Length == 1);
+        Assert.Equal("2", Shown("guanka_text"));
     }
 
     [Fact]

@@ -99,7 +99,7 @@ public class buildEnemyControl : MonoBehaviour
                     def_changeDown(-1);
             }
 
-            if (weirTtime_ > weirTtime)
+            if (!canBuild && weirTtime_ > weirTtime)
             {
                 if (firstTime)
                 {
