@@ -6,13 +6,13 @@ public class SpriteEvent : MonoBehaviour {
         NORMAL
     };
     public BTN_TYPE btnType;
-    private Sprite defauleSprite;
+    private Sprite defaultSprite;
 	public Sprite clickedSprite ;
 	private SpriteRenderer render ;
 	// Use this for initialization
 	void Start () {
 		render =  gameObject.GetComponent<SpriteRenderer>();
-		defauleSprite = render.sprite;
+		defaultSprite = render.sprite;
 	}
 	
 	// Update is called once per frame
@@ -37,7 +37,7 @@ public class SpriteEvent : MonoBehaviour {
         }
         else if (btnType == BTN_TYPE.NORMAL)
         {
-            render.sprite = defauleSprite;
+            render.sprite = defaultSprite;
         }
 
         GameObject go = GameObject.FindWithTag("DoTip");

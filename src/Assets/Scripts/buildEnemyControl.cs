@@ -19,8 +19,8 @@ public class buildEnemyControl : MonoBehaviour
     public float Enum;
     float Enum_;
 
-    float weirTtime = 5.1f;
-    float weirTtime_ = 0;
+    float waitTime = 5.1f;
+    float waitTime_ = 0;
     bool firstTime = true;
 
     //UI
@@ -53,13 +53,13 @@ public class buildEnemyControl : MonoBehaviour
 
         if (GameObject.FindWithTag("Enemy") == null)
         {
-            weirTtime_ += Time.deltaTime;
+            waitTime_ += Time.deltaTime;
             if (firstTime)
             {
                 gameUIControl.Instance.def_set_canclick_btn(false);
 
-                if (weirTtime_ >= 5) def_changeDown(-1);
-                else if (weirTtime_ >= 4)
+                if (waitTime_ >= 5) def_changeDown(-1);
+                else if (waitTime_ >= 4)
                 {
                     if (!s4)
                     {
@@ -68,7 +68,7 @@ public class buildEnemyControl : MonoBehaviour
                     }
                     def_changeDown(3);
                 }
-                else if (weirTtime_ >= 3)
+                else if (waitTime_ >= 3)
                 {
                     if (!s3)
                     {
@@ -77,7 +77,7 @@ public class buildEnemyControl : MonoBehaviour
                     }
                     def_changeDown(2);
                 }
-                else if (weirTtime_ >= 2)
+                else if (waitTime_ >= 2)
                 {
                     if (!s2)
                     {
@@ -86,7 +86,7 @@ public class buildEnemyControl : MonoBehaviour
                     }
                     def_changeDown(1);
                 }
-                else if (weirTtime_ >= 1)
+                else if (waitTime_ >= 1)
                 {
                     if (!s1)
                     {
@@ -99,7 +99,7 @@ public class buildEnemyControl : MonoBehaviour
                     def_changeDown(-1);
             }
 
-            if (!canBuild && weirTtime_ > weirTtime)
+            if (!canBuild && waitTime_ > waitTime)
             {
                 if (firstTime)
                 {
@@ -155,7 +155,7 @@ public class buildEnemyControl : MonoBehaviour
                     if (Enum_ >= Enum)
                     {
                         canBuild = false;
-                        weirTtime_ = 0;
+                        waitTime_ = 0;
                         Debug.Log("完成小BOSS创建...");
                     }
                     return;
@@ -172,7 +172,7 @@ public class buildEnemyControl : MonoBehaviour
                     GameObject.Instantiate(enemyObj, buildPoint.transform.position, Quaternion.identity);
 
                     canBuild = false;
-                    weirTtime_ = 0;
+                    waitTime_ = 0;
                     Debug.Log("完成BOSS创建...");
                     return;
                 }
@@ -212,7 +212,7 @@ public class buildEnemyControl : MonoBehaviour
             if (Enum_ >= Enum)
             {
                 canBuild = false;
-                weirTtime_ = 0;
+                waitTime_ = 0;
                 Debug.Log("完成小怪创建...");
             }
         }

@@ -6,7 +6,7 @@ public class enemy_run : MonoBehaviour
     public float speed;
     int index = 1;
 
-    float SSART_END_dis = 0.01f;
+    float START_END_dis = 0.01f;
 
     public float hp = 1;
     public float dieAnimTime = 1;
@@ -41,7 +41,7 @@ public class enemy_run : MonoBehaviour
             }
             transform.position = Vector3.MoveTowards(startPosition, endPosition, Time.deltaTime * speed);
             
-            if (Vector3.Distance(startPosition, endPosition) <= SSART_END_dis)
+            if (Vector3.Distance(startPosition, endPosition) <= START_END_dis)
             {
                 index++;
             }

@@ -440,8 +440,8 @@ public class gameUIControl : MonoBehaviour
 
 
 
-        string[] execludedArray = obj.Split("_");
-        now_index = int.Parse(execludedArray[2]) - 1;
+        string[] nameArray = obj.Split("_");
+        now_index = int.Parse(nameArray[2]) - 1;
         now_tram = tram;
 
         Debug.Log("点击位置的Players信息：" + Players[now_index]);
@@ -544,9 +544,9 @@ public class gameUIControl : MonoBehaviour
             def_play_player_lv_up_sound();
 
             // 合成音效和动画
-            GameObject tempObj_lv1 = Players[index_other];
-            GameObject fxObj_lv1 = Instantiate(HechengAnim, tempObj_lv1.transform.position, Quaternion.identity);
-            Destroy(tempObj_lv1);
+            GameObject tempObj_other = Players[index_other];
+            GameObject fxObj_lv1 = Instantiate(HechengAnim, tempObj_other.transform.position, Quaternion.identity);
+            Destroy(tempObj_other);
             Players_LV[index_other] = 0;
             GameObject tempObj = Players[now_index];
             GameObject fxObj = Instantiate(HechengAnim, tempObj.transform.position, Quaternion.identity);

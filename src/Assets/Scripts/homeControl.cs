@@ -69,11 +69,11 @@ public class homeControl : MonoBehaviour
             AudioManager.Instance.PlaySound("et_ob_ligntning_03");
         }
 
-        Invoke("def_Loadsnece", 1.3f);
+        Invoke("def_LoadScene", 1.3f);
 
     }
 
-    private void def_Loadsnece()
+    private void def_LoadScene()
     {
         SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
     }
