@@ -71,7 +71,7 @@ public class enemy_run : MonoBehaviour
             }
             catch (System.Exception error)
             {
-                Debug.Log("Get Bullet Hit_dun Num Erroe ============= >>> " + error); ;
+                Debug.Log("Get Bullet Hit_dun Num Erroe ============= >>> " + error);
             }
 
             try
@@ -83,7 +83,7 @@ public class enemy_run : MonoBehaviour
                 Debug.Log("Get Bullet Hit_magic Num Erroe ============= >>> "+error);
             }
 
-            float ex_hit = (float)((dunlv -1) + (magiclv -1) + (magicslv -1)) * 0.05f;
+            float ex_hit = ((dunlv -1) + (magiclv -1) + (magicslv -1)) * 0.05f;
 
             hp -= hit + (hit * ex_hit);
 

@@ -545,11 +545,11 @@ public class gameUIControl : MonoBehaviour
 
             // 合成音效和动画
             GameObject tempObj_other = Players[index_other];
-            GameObject fxObj_lv1 = Instantiate(HechengAnim, tempObj_other.transform.position, Quaternion.identity);
+            Instantiate(HechengAnim, tempObj_other.transform.position, Quaternion.identity);
             Destroy(tempObj_other);
             Players_LV[index_other] = 0;
             GameObject tempObj = Players[now_index];
-            GameObject fxObj = Instantiate(HechengAnim, tempObj.transform.position, Quaternion.identity);
+            Instantiate(HechengAnim, tempObj.transform.position, Quaternion.identity);
             Destroy(tempObj);
             Players[now_index] = null;
 

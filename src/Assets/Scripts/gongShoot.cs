@@ -84,7 +84,7 @@ public class gongShoot : MonoBehaviour
         obj.transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
 
 
-        obj.transform.localScale = new Vector3(0.77f, 0.77f, 0.77f); ;
+        obj.transform.localScale = new Vector3(0.77f, 0.77f, 0.77f);
         Vector2 shootDirection = ((Vector2)enemyVE3 - (Vector2)transform.position).normalized;
         obj.GetComponent<Rigidbody2D>().velocity = shootDirection * force;
 

@@ -83,7 +83,7 @@ public class nuShoot : MonoBehaviour
         obj.transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
 
 
-        obj.transform.localScale = new Vector3(0.77f, 0.77f, 0.77f); ;
+        obj.transform.localScale = new Vector3(0.77f, 0.77f, 0.77f);
         Vector2 shootDirection = ((Vector2)enemyVE3 - (Vector2)transform.position).normalized;
         obj.GetComponent<Rigidbody2D>().velocity = shootDirection * force;
 
